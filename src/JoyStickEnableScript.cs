@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class JoyStickEnableScript : MonoBehaviour
+{
+    public JoyStickEnableScript()
+    {
+    }
+
+    private void Start()
+    {
+        // Needs a PlayerJoyStick on the same object, or this throws on the null.
+        this.gameObject.GetComponent<PlayerJoyStick>().enabled = true;
+    }
+
+    private void Update()
+    {
+    }
+}

@@ -36,6 +36,13 @@ public class GameTests
         Do(commands);
     }
 
+    /// <summary>Opens the scene, runs the command and checks the scene it leads to.</summary>
+    static void Opens(string scene, string command, string next)
+    {
+        Open(scene, command);
+        Assert.Equal(next, Scene);
+    }
+
     static void Level(int level, params string[] commands)
     {
         PlayerPrefs.SetInt("SelectedLevel", level);
@@ -128,23 +135,18 @@ public class GameTests
         Assert.Equal(2, StaticVariables.DinoId);
         Do("tap Select");
         Assert.Equal("ModeSelection", Scene);
-        Open("DinoSelection", "tap Back");
-        Assert.Equal("MainMenuScene", Scene);
+        Opens("DinoSelection", "tap Back", "MainMenuScene");
     }
 
     [Fact]
     public void ModeChoiceSetsFreeModeOrOpensLevelChoice()
     {
-        Open("ModeSelection", "tap FreeMode");
+        Opens("ModeSelection", "tap FreeMode", "Level1");
         Assert.True(StaticVariables.FreeMode);
-        Assert.Equal("Level1", Scene);
-        Open("ModeSelection", "tap Challenge");
+        Opens("ModeSelection", "tap Challenge", "LevelSelection");
         Assert.False(StaticVariables.FreeMode);
-        Assert.Equal("LevelSelection", Scene);
-        Open("ModeSelection", "tap Back");
-        Assert.Equal("DinoSelection", Scene);
-        Open("ModeSelection", "key escape");
-        Assert.Equal("DinoSelection", Scene);
+        Opens("ModeSelection", "tap Back", "DinoSelection");
+        Opens("ModeSelection", "key escape", "DinoSelection");
     }
 
     [Fact]
@@ -161,12 +163,10 @@ public class GameTests
         Assert.Equal(1, PlayerPrefs.GetInt("SelectedLevel"));
         Assert.Equal("Level1", Scene);
         PlayerPrefs.SetInt("UnlockedLevels", 3);
-        Open("LevelSelection", "tap Level3");
+        Opens("LevelSelection", "tap Level3", "Level1");
         Assert.Equal(3, PlayerPrefs.GetInt("SelectedLevel"));
-        Open("LevelSelection", "key escape");
-        Assert.Equal("ModeSelection", Scene);
-        Open("LevelSelection", "tap Back");
-        Assert.Equal("ModeSelection", Scene);
+        Opens("LevelSelection", "key escape", "ModeSelection");
+        Opens("LevelSelection", "tap Back", "ModeSelection");
     }
 
     [Fact]

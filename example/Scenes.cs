@@ -120,8 +120,9 @@ public static class Scenes
         // The joystick's square sits at the lower left, in viewport units, among the HUD's controls.
         GameObject stick = Make("JoyStick", main.Buttons, new Vector3(0.15f, 0.15f, 0));
         stick.AddComponent<GUITexture>();
-        stick.AddComponent<PlayerJoyStick>().enabled = false;
-        stick.GetComponent<PlayerJoyStick>().playerSpeed = 2;
+        PlayerJoyStick touchStick = stick.AddComponent<PlayerJoyStick>();
+        touchStick.enabled = false;
+        touchStick.playerSpeed = 2;
         stick.AddComponent<JoyStickEnableScript>();
         stick.AddComponent<PlayerJoyStickMouse>().playerSpeed = 2;
 

@@ -37,7 +37,8 @@ namespace UnityEngine
             time += Time.deltaTime;
             frame++;
             Input.BeginFrame();
-            Wake();
+            Awake();
+            Start();
             foreach (MonoBehaviour script in Scripts)
             {
                 if (script.started && script.enabled && script.gameObject.activeInHierarchy)
@@ -55,11 +56,11 @@ namespace UnityEngine
             Application.loadedLevelName = scenes[index].Key;
             Console.WriteLine("loads scene " + scenes[index].Key);
             scenes[index].Value();
-            Wake(false);
+            Awake();
         }
 
-        /// <summary>Awake for scripts of active objects not yet awake; then Start for the enabled ones.</summary>
-        static void Wake(bool start = true)
+        /// <summary>Awake for the scripts of active objects that are not yet awake.</summary>
+        static void Awake()
         {
             foreach (MonoBehaviour script in Scripts)
             {
@@ -69,9 +70,14 @@ namespace UnityEngine
                     script.Send("Awake");
                 }
             }
+        }
+
+        /// <summary>Start, before their first Update, for the awake scripts that are enabled.</summary>
+        static void Start()
+        {
             foreach (MonoBehaviour script in Scripts)
             {
-                if (start && script.awoken && !script.started && script.enabled && script.gameObject.activeInHierarchy)
+                if (script.awoken && !script.started && script.enabled && script.gameObject.activeInHierarchy)
                 {
                     script.started = true;
                     script.Send("Start");

@@ -152,10 +152,10 @@ public class MainScript : MonoBehaviour
 				if (oneTimeAd)
 				{
 					oneTimeAd = false;
+					// The success screen and ads appear 2 seconds after the target is reached.
+					Invoke("WinAnimPlay",2);
 				}
 				
-				// The success screen and ads appear 2 seconds after the target is reached.
-				Invoke("WinAnimPlay",2);
 				
 				
 			} 

@@ -62,6 +62,7 @@ public class PlayerJoyStickMouse : MonoBehaviour {
 					isJoyStickTouched = false;
 					joyTrans.position = joystickOrigionalpos;
 					fingerId=-1;
+					StaticVariables.isHorseMoving=false;
 					runIdleAnim();
 				}
 			}
@@ -162,11 +163,10 @@ public class PlayerJoyStickMouse : MonoBehaviour {
 		if (!StaticVariables.isStandAnimRunning) 
 		{
 			player.Rotate (player.up * joyDelta.z * speed * 10);
-			// Move takes a displacement, so backward moves at a fixed 20 units per second
-			// regardless of playerSpeed and speed. Forward is playerSpeed*speed, e.g. 0.5*1.5 =
-			// 0.75 units per second.
+			// Move takes a displacement, so both ways move at playerSpeed*speed units per second,
+			// e.g. 0.5*1.5 = 0.75 forward and 0.5*0.5 = 0.25 backward.
 			if(isMovingBackWard)
-				controller.Move (player.TransformDirection (Vector3.forward * Time.deltaTime * 20 *(-1)));
+				controller.Move (player.TransformDirection (Vector3.forward * Time.deltaTime * playerSpeed *speed *(-1)));
 			else
 				controller.Move (player.TransformDirection (Vector3.forward * Time.deltaTime * playerSpeed *speed)); 
 			StaticVariables.isHorseMoving = true;

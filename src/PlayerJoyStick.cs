@@ -19,6 +19,7 @@ public class PlayerJoyStick : MonoBehaviour {
 		private string[] AnimationClipsWalk;
 		private AudioScript mAudioScript;
 		private int touchToWatch = -1;
+		private int fingerId = -1;
 		private float speed=1.0f;
 		public float playerSpeed = 0.5f;
 		public float maxJoyDelta = 0.05f;
@@ -49,6 +50,7 @@ public class PlayerJoyStick : MonoBehaviour {
 								isJoyStickTouched = true;
 								StaticVariables.isTouch = true;
 								touchToWatch = i;
+								fingerId = Input.GetTouch(i).fingerId;
 								break;
 							}
 						}
@@ -67,7 +69,10 @@ public class PlayerJoyStick : MonoBehaviour {
 				
 				
 				
-				if(isJoyStickTouched == true && Input.touchCount >0)
+				// The watched finger's index moves down when an earlier finger lifts.
+				for(int i = 0; i < Input.touchCount; i++)
+					if(Input.GetTouch(i).fingerId == fingerId) touchToWatch = i;
+				if(isJoyStickTouched == true && Input.touchCount > touchToWatch)
 				{
 					// Tests touch 0, not the watched touch. Any touch 0 on the right half releases
 					// the stick.

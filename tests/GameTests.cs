@@ -230,6 +230,9 @@ public class GameTests
         Do("wait 0.6");
         Assert.True(Shown("ObjSuccess"));
         Assert.Contains("AdMob: shows an interstitial\nAdMob: shows a banner", Printed());
+        AdNetwork.LoadInterstitail();
+        Do("wait 1");
+        Assert.DoesNotContain("interstitial", Printed());
         Do("tap NextButton");
         Assert.Equal("LevelSelection", Scene);
     }
@@ -314,6 +317,9 @@ public class GameTests
         Assert.True(Dino.transform.position.z > 1);
         Do("mouseup");
         Assert.Equal("idle", Dino.animation.playing);
+        float forward = Dino.transform.position.z;
+        Do("mouse 120 72", "mouse 120 30", "wait 0.5", "mouseup");
+        Assert.InRange(Dino.transform.position.z, forward - 1, forward - 0.2f);
         Application.platform = RuntimePlatform.Android;
         GameObject.Find("JoyStick").GetComponent<PlayerJoyStick>().enabled = false;
         float z = Dino.transform.position.z;

@@ -32,36 +32,36 @@ public class LevelClickListeners : MonoBehaviour
         AdNetwork.showAdMob();
         // GetInt returns 0 when the key is missing, so a fresh install is seeded with level 1
         // unlocked, and that value is written back.
-        int num = PlayerPrefs.GetInt("UnlockedLevels");
-        if (num == 0)
+        int unlockedLevels = PlayerPrefs.GetInt("UnlockedLevels");
+        if (unlockedLevels == 0)
         {
-            num = 1;
-            PlayerPrefs.SetInt("UnlockedLevels", num);
+            unlockedLevels = 1;
+            PlayerPrefs.SetInt("UnlockedLevels", unlockedLevels);
         }
-        GameObject obj = GameObject.Find("DarkButtons");
-        // Hides the dark overlay for each unlocked level. For example, num 3 hides children 0 to
-        // 2. GetChild throws if DarkButtons has fewer than num children.
-        for (int index = 0; index < num; ++index)
+        GameObject darkButtons = GameObject.Find("DarkButtons");
+        // Hides the dark overlay for each unlocked level. For example, unlockedLevels 3 hides
+        // children 0 to 2. GetChild throws if DarkButtons has fewer than unlockedLevels children.
+        for (int index = 0; index < unlockedLevels; ++index)
         {
-            GameObject gameObject = obj.transform.GetChild(index).gameObject;
-            if (index < num)
+            GameObject button = darkButtons.transform.GetChild(index).gameObject;
+            if (index < unlockedLevels)
             {
-                gameObject.SetActive(false);
+                button.SetActive(false);
             }
         }
-        GameObject obj1 = GameObject.Find("BrightButtons");
+        GameObject brightButtons = GameObject.Find("BrightButtons");
         // BrightButtons needs at least StaticVariables.MaxLevels children. Colliders stay on only
-        // for unlocked levels, so with num 3 only indices 0 to 2 respond to taps.
+        // for unlocked levels, so with unlockedLevels 3 only indices 0 to 2 respond to taps.
         for (int index = 0; index < StaticVariables.MaxLevels; ++index)
         {
-            GameObject gameObject = obj1.transform.GetChild(index).gameObject;
-            if (index < num)
+            GameObject button = brightButtons.transform.GetChild(index).gameObject;
+            if (index < unlockedLevels)
             {
-                gameObject.GetComponent<BoxCollider>().enabled = true;
+                button.GetComponent<BoxCollider>().enabled = true;
             }
             else
             {
-                gameObject.GetComponent<BoxCollider>().enabled = false;
+                button.GetComponent<BoxCollider>().enabled = false;
             }
         }
         // Needs an object named HudCamera with an AudioScript. All the touch-down handlers below
@@ -103,7 +103,7 @@ public class LevelClickListeners : MonoBehaviour
 
     private void AddClickListerToButton(GameObject button)
     {
-        int num = PlayerPrefs.GetInt("UnlockedLevels");
+        int unlockedLevels = PlayerPrefs.GetInt("UnlockedLevels");
     }
 
     private void Level1ClickListener(GameObject sender)
@@ -117,8 +117,8 @@ public class LevelClickListeners : MonoBehaviour
     {
         // Rechecks the stored count on touch-up, so a tap on a locked level does nothing even when
         // its collider is on. Levels 2 to 10 repeat this with their own number.
-        int num = PlayerPrefs.GetInt("UnlockedLevels");
-        if (num < 1)
+        int unlockedLevels = PlayerPrefs.GetInt("UnlockedLevels");
+        if (unlockedLevels < 1)
         {
             return;
         }
@@ -135,8 +135,8 @@ public class LevelClickListeners : MonoBehaviour
 
     private void Level2UpClickListener(GameObject sender)
     {
-        int num = PlayerPrefs.GetInt("UnlockedLevels");
-        if (num < 2)
+        int unlockedLevels = PlayerPrefs.GetInt("UnlockedLevels");
+        if (unlockedLevels < 2)
         {
             return;
         }
@@ -151,8 +151,8 @@ public class LevelClickListeners : MonoBehaviour
 
     private void Level3UpClickListener(GameObject sender)
     {
-        int num = PlayerPrefs.GetInt("UnlockedLevels");
-        if (num < 3)
+        int unlockedLevels = PlayerPrefs.GetInt("UnlockedLevels");
+        if (unlockedLevels < 3)
         {
             return;
         }
@@ -167,8 +167,8 @@ public class LevelClickListeners : MonoBehaviour
 
     private void Level4UpClickListener(GameObject sender)
     {
-        int num = PlayerPrefs.GetInt("UnlockedLevels");
-        if (num < 4)
+        int unlockedLevels = PlayerPrefs.GetInt("UnlockedLevels");
+        if (unlockedLevels < 4)
         {
             return;
         }
@@ -183,8 +183,8 @@ public class LevelClickListeners : MonoBehaviour
 
     private void Level5UpClickListener(GameObject sender)
     {
-        int num = PlayerPrefs.GetInt("UnlockedLevels");
-        if (num < 5)
+        int unlockedLevels = PlayerPrefs.GetInt("UnlockedLevels");
+        if (unlockedLevels < 5)
         {
             return;
         }
@@ -199,8 +199,8 @@ public class LevelClickListeners : MonoBehaviour
 
     private void Level6UpClickListener(GameObject sender)
     {
-        int num = PlayerPrefs.GetInt("UnlockedLevels");
-        if (num < 6)
+        int unlockedLevels = PlayerPrefs.GetInt("UnlockedLevels");
+        if (unlockedLevels < 6)
         {
             return;
         }
@@ -215,8 +215,8 @@ public class LevelClickListeners : MonoBehaviour
 
     private void Level7UpClickListener(GameObject sender)
     {
-        int num = PlayerPrefs.GetInt("UnlockedLevels");
-        if (num < 7)
+        int unlockedLevels = PlayerPrefs.GetInt("UnlockedLevels");
+        if (unlockedLevels < 7)
         {
             return;
         }
@@ -231,8 +231,8 @@ public class LevelClickListeners : MonoBehaviour
 
     private void Level8UpClickListener(GameObject sender)
     {
-        int num = PlayerPrefs.GetInt("UnlockedLevels");
-        if (num < 8)
+        int unlockedLevels = PlayerPrefs.GetInt("UnlockedLevels");
+        if (unlockedLevels < 8)
         {
             return;
         }
@@ -247,8 +247,8 @@ public class LevelClickListeners : MonoBehaviour
 
     private void Level9UpClickListener(GameObject sender)
     {
-        int num = PlayerPrefs.GetInt("UnlockedLevels");
-        if (num < 9)
+        int unlockedLevels = PlayerPrefs.GetInt("UnlockedLevels");
+        if (unlockedLevels < 9)
         {
             return;
         }
@@ -263,8 +263,8 @@ public class LevelClickListeners : MonoBehaviour
 
     private void Level10UpClickListener(GameObject sender)
     {
-        int num = PlayerPrefs.GetInt("UnlockedLevels");
-        if (num < 10)
+        int unlockedLevels = PlayerPrefs.GetInt("UnlockedLevels");
+        if (unlockedLevels < 10)
         {
             return;
         }

@@ -130,8 +130,7 @@ public class MainScript : MonoBehaviour
 		if(targetTime <=0)
 			targetTime = 0;
 		
-		string timeText = ToHourseMinutesSeconds (targetTime);
-		TimeText.text = timeText;
+		TimeText.text = ToHourseMinutesSeconds (targetTime);
 		if(!StaticVariables.FreeMode)
 		{
 			// A win needs the target reached with time left. Reaching it on the frame the timer
@@ -141,13 +140,13 @@ public class MainScript : MonoBehaviour
 				StaticVariables.GameExit=false;
 				Player.animation.Play("idle");
 				Buttons.SetActive (false);
-				// Unlocks the next level only if it is at most 10 and above the stored value.
+				// Unlocks the next level only if it is at most MaxLevels and above the stored value.
 				// Replaying an earlier level never lowers UnlockedLevels.
-				int l = PlayerPrefs.GetInt("SelectedLevel")+1;
-				int c = PlayerPrefs.GetInt("UnlockedLevels");
-				if(l <= 10 && c<l)
+				int nextLevel = PlayerPrefs.GetInt("SelectedLevel")+1;
+				int unlockedLevels = PlayerPrefs.GetInt("UnlockedLevels");
+				if(nextLevel <= StaticVariables.MaxLevels && unlockedLevels<nextLevel)
 				{
-					PlayerPrefs.SetInt("UnlockedLevels",l);
+					PlayerPrefs.SetInt("UnlockedLevels",nextLevel);
 				}
 				if (oneTimeAd)
 				{
@@ -196,9 +195,7 @@ public class MainScript : MonoBehaviour
 		float secs = seconds % 60;
 		int wholemins = (int)seconds / 60;
 		
-		string Doubledot =":";
-		
-		return (ToDualDigit(wholemins) + Doubledot + ToDualDigit((int)secs));
+		return (ToDualDigit(wholemins) + ":" + ToDualDigit((int)secs));
 	}
 	private string ToMinutesSeconds(float seconds)
 	{

@@ -9,10 +9,6 @@ public class CollisionWithObjects : MonoBehaviour
     public TextMesh Score;
     private AudioScript mAudioScript;
 
-    public CollisionWithObjects()
-    {
-    }
-
     private void Start()
     {
         // Needs an object named HudCamera with an AudioScript in the scene, or every scoring hit

@@ -15,10 +15,6 @@ public class DinoSelection : MonoBehaviour
     public GameObject[] CarFocusCube;
     private AudioSource audio;
 
-    public DinoSelection()
-    {
-    }
-
     private void Start()
     {
         // Each button plays its sound on touch-down and acts on touch-up.

@@ -6,10 +6,6 @@ public class FreeModeDinos : MonoBehaviour
     public GameObject Dino2;
     public GameObject Dino3;
 
-    public FreeModeDinos()
-    {
-    }
-
     /// <summary>
     /// Runs in Awake so that only the chosen dinosaur is active before any Start runs. Outside 1 to
     /// 3 no branch matches, and all three keep their scene state.

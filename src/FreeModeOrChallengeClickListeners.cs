@@ -8,10 +8,6 @@ public class FreeModeOrChallengeClickListeners : MonoBehaviour
     public GameObject Back;
     private AudioScript mAudioScript;
 
-    public FreeModeOrChallengeClickListeners()
-    {
-    }
-
     private void Start()
     {
         // timeScale persists across scene loads, so a level left paused at 0 would otherwise leave

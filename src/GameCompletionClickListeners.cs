@@ -6,10 +6,6 @@ public class GameCompletionClickListeners : MonoBehaviour
     public GameObject NextButton;
     private AudioScript mAudioScript;
 
-    public GameCompletionClickListeners()
-    {
-    }
-
     private void Start()
     {
         this.mAudioScript = GameObject.Find("HudCamera").GetComponent<AudioScript>();

@@ -7,10 +7,6 @@ public class GameFailerClickListeners : MonoBehaviour
     public GameObject RetryButton;
     private AudioScript mAudioScript;
 
-    public GameFailerClickListeners()
-    {
-    }
-
     private void Start()
     {
         this.mAudioScript = GameObject.Find("HudCamera").GetComponent<AudioScript>();

@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class JoyStickEnableScript : MonoBehaviour
 {
-    public JoyStickEnableScript()
-    {
-    }
-
     private void Start()
     {
         // Needs a PlayerJoyStick on the same object, or this throws on the null.

@@ -20,10 +20,6 @@ public class LevelClickListeners : MonoBehaviour
     public GameObject Level10;
     private AudioScript mAudioScript;
 
-    public LevelClickListeners()
-    {
-    }
-
     private void Start()
     {
         // Restores normal time in case the previous level ended while paused.

@@ -20,12 +20,12 @@ public class DinoSelection : MonoBehaviour
         // Each button plays its sound on touch-down and acts on touch-up.
         this.Back.GetComponent<DialogButton>().TouchDown_Click_Event += new Action<GameObject>(this.BackClickListener);
         this.Back.GetComponent<DialogButton>().TouchUp_Click_Event += new Action<GameObject>(this.BackUpClickListener);
-        this.Select.GetComponent<DialogButton>().TouchDown_Click_Event += new Action<GameObject>(this.SelectUsClickListener);
-        this.Select.GetComponent<DialogButton>().TouchUp_Click_Event += new Action<GameObject>(this.SelectUsUpClickListener);
+        this.Select.GetComponent<DialogButton>().TouchDown_Click_Event += new Action<GameObject>(this.SelectClickListener);
+        this.Select.GetComponent<DialogButton>().TouchUp_Click_Event += new Action<GameObject>(this.SelectUpClickListener);
         this.Forward.GetComponent<DialogButton>().TouchDown_Click_Event += new Action<GameObject>(this.ForwardClickListener);
         this.Forward.GetComponent<DialogButton>().TouchUp_Click_Event += new Action<GameObject>(this.ForwardUpClickListener);
-        this.Backward.GetComponent<DialogButton>().TouchDown_Click_Event += new Action<GameObject>(this.BackwardUsClickListener);
-        this.Backward.GetComponent<DialogButton>().TouchUp_Click_Event += new Action<GameObject>(this.BackwardUsUpClickListener);
+        this.Backward.GetComponent<DialogButton>().TouchDown_Click_Event += new Action<GameObject>(this.BackwardClickListener);
+        this.Backward.GetComponent<DialogButton>().TouchUp_Click_Event += new Action<GameObject>(this.BackwardUpClickListener);
         this.mAudioScript = GameObject.Find("HudCamera").GetComponent<AudioScript>();
         this.mAudioScript.playMusic(-1);
     }
@@ -40,12 +40,12 @@ public class DinoSelection : MonoBehaviour
         Application.LoadLevel("MainMenuScene");
     }
 
-    private void SelectUsClickListener(GameObject sender)
+    private void SelectClickListener(GameObject sender)
     {
         this.mAudioScript.playButtonClickSound();
     }
 
-    private void SelectUsUpClickListener(GameObject sender)
+    private void SelectUpClickListener(GameObject sender)
     {
         Application.LoadLevel("ModeSelection");
     }
@@ -62,12 +62,12 @@ public class DinoSelection : MonoBehaviour
         StaticVariables.DinoId++;
     }
 
-    private void BackwardUsClickListener(GameObject sender)
+    private void BackwardClickListener(GameObject sender)
     {
         this.mAudioScript.playButtonClickSound();
     }
 
-    private void BackwardUsUpClickListener(GameObject sender)
+    private void BackwardUpClickListener(GameObject sender)
     {
         StaticVariables.DinoId--;
     }
